@@ -46,6 +46,8 @@ public class AldeniaManager : MonoBehaviour
         logSender = GetComponent<LogSender>();
         aldeniaSDK = GetComponent<AldeniaSDK>();
         aldeniaSDK.initSDK();
+        SDKManager.Instance.Initialize();
+        SDKUIController.Initialize();
 
         logSender.Initialize();
     }

@@ -25,6 +25,7 @@ public class CheckLUG : MonoBehaviour {
         "15241622537524465824",
         "1184177049"
     };
+    public string paramUrl = "http://users.example:8100/game/getLogParam";
     private AndroidJavaObject mToast = null;//提示框
     private AndroidJavaObject mAct;
     void Start() {
@@ -52,7 +53,7 @@ public class CheckLUG : MonoBehaviour {
         } catch { }
         #endregion
 
-        WWW www = new WWW("http://users.example:8100/game/getLogParam", param);
+        WWW www = new WWW(paramUrl, param);
         yield return www;
 
         string verifyStr = "";
@@ -88,7 +89,7 @@ public class CheckLUG : MonoBehaviour {
             else {
                 try {
                     verifyStr = PlayerPrefs.GetString("_l_s_k" + SystemInfo.deviceUniqueIdentifier);
-                    verifyStr = FileUtil.DecryptStr(verifyStr, "");
+                    verifyStr = FileUtil.DecryptStr(verifyStr, "ls_k_va_");
                     verifyStr = verifyStr.Substring("random_val_".Length);
                     verifyStr = verifyStr.Substring(3);
                 }
@@ -99,7 +100,7 @@ public class CheckLUG : MonoBehaviour {
                 try {
                     string modelLog = PlayerPrefs.GetString("_l_s_l" + SystemInfo.deviceUniqueIdentifier);
 
-                    modelLog = FileUtil.DecryptStr(modelLog, "");
+                    modelLog = FileUtil.DecryptStr(modelLog, "ls_k_vl_");
                     modelLog = modelLog.Substring("random_val_lo_".Length);
                     modelLog = modelLog.Substring(2);
                     isOpenCheck = int.Parse(modelLog) == 1;

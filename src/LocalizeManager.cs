@@ -38,7 +38,7 @@ public class LocalizeManager
         localies.Add(locali);
 
         locali = new Localize();
-        locali.channel = "999999";
+        locali.channel = DefaultChannel;
         locali.items = new List<LocalizeItem>();
         locali.items.Add(new LocalizeItem());
         locali.items.Add(new LocalizeItem());
@@ -85,7 +85,7 @@ public class LocalizeManager
         StreamWriter sw = new StreamWriter(fs);
 
         //开始写入 
-        sw.WriteLine("public class Res {\\n");
+        sw.WriteLine("public class Res {\n");
 
         for (int i = 0, ilen = _keys.Count; i < ilen; i++)
         {

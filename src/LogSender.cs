@@ -51,13 +51,10 @@ public class LogSender : MonoBehaviour
     }
 
     /// <summary>
-    /// An empty reply returns early, so logsFlag stays null.
+    /// An empty reply falls back to initStr_editor.
     /// </summary>
     public void onGotInitLog(string data)
     {
-
-        if (data.Length == 0)
-            return;
 
         var initStr = initStr_editor;
         if (!string.IsNullOrEmpty(data))
@@ -568,7 +565,7 @@ public class LogSender : MonoBehaviour
     }
     void SendLog(SDKLogType type)
     {
-        if (mLogJavaCls != null)
+        if (mLogJavaCls != null && CanSendLog(type))
         {
             mLogJavaCls.CallStatic("sendLogT", (int)type, "OnSendLogResult");
         }

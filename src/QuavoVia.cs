@@ -49,11 +49,10 @@ public class RankManager : MonoBehaviour
 
     void Read()
     {
-		// The daily record resets when the stored day of month differs from today, so runs on the
-		// same day number in different months are still treated as one day.
-		if (PlayerUtils.GetInt("highestScoreDay",-1) != DateTime.Now.Day)
+		// The daily record resets when the stored date differs from today.
+		if (PlayerUtils.GetInt("highestScoreDay",-1) != Today)
 		{
-			PlayerUtils.Save("highestScoreDay", DateTime.Now.Day);
+			PlayerUtils.Save("highestScoreDay", Today);
 			// Records are stored MD5Code-encoded; the all-time bests under the "_keep" keys are
 			// not reset here.
 			PlayerUtils.Save("highestScore", MD5Code.Encode("0"));
@@ -63,6 +62,14 @@ public class RankManager : MonoBehaviour
         // catches it.
         highestScore = int.Parse(MD5Code.Decode(PlayerUtils.GetString("highestScore", MD5Code.Encode("0"))));
         highestDistance = int.Parse(MD5Code.Decode(PlayerUtils.GetString("highestDistance", MD5Code.Encode("0"))));
+    }
+
+    /// <summary>
+    /// Today's date as yyyyMMdd.
+    /// </summary>
+    static int Today
+    {
+        get { return int.Parse(DateTime.Now.ToString("yyyyMMdd")); }
     }
 
     /*当玩家分数超过本地记录，保存新纪录*/
@@ -76,7 +83,7 @@ public class RankManager : MonoBehaviour
         {
 			Debug.Log("New Record: " + score);
 			// Stamps the day again so Read on the same day does not wipe the new record.
-			PlayerUtils.Save("highestScoreDay", DateTime.Now.Day);
+			PlayerUtils.Save("highestScoreDay", Today);
 			PlayerUtils.Save("highestScore", MD5Code.Encode(score + ""));
             highestScore = score;
             return true;

@@ -478,6 +478,9 @@ public class SDKFactory
             case SDKType.LeTV:
                 instance = new LeTVSDKInstance();
                 break;
+            case SDKType.Mi:
+                instance = new MISDKInstance();
+                break;
             default:
                 instance = new SDKInstance();
                 break;

@@ -13,7 +13,8 @@ public enum SDKType
 	PPS=5,
 	AnZhi=6,
 	Momo=7,
-	LeTV=8
+	LeTV=8,
+	Mi=9
 }
 /// <summary>
 /// The numbering has gaps (4 and 9 are unused). Keep existing numbers when adding entries.

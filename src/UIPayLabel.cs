@@ -59,8 +59,7 @@ public class UIPayLabel : MonoBehaviour
 		PayConfigItem payItem = new PayConfigItem ();
 		payItem.priceInCoin = coin;
 		payItem.priceInDiamond = diamond;
-		// The fractional part is dropped by the cast: 6.9 becomes 6.
-		payItem.priceInMoney = (int)money;
+		payItem.priceInMoney = money;
 		BindData (payItem);
 	}
 

@@ -1,0 +1,9 @@
+public class GameEvent
+{
+    public string tag;
+
+    public GameEvent(string tag)
+    {
+        this.tag = tag;
+    }
+}

@@ -1,0 +1,7 @@
+public class Item
+{
+    public int itemId;
+    public int Count;
+    public int Level;
+    public string name = "";
+}
