@@ -13,6 +13,9 @@ public abstract class Scene : IDisposable
     protected Scene()
     {
         EngineLoop.Reset();
+        PlayerPrefs.DeleteAll();
+        SDKUIController.mLegalButtonChannels.Clear();
+        ServerData.Dynamicparams.Clear();
         PaymentManager.isInited = false;
         PaymentManager.onResult = null;
         string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Assets");
@@ -29,6 +32,11 @@ public abstract class Scene : IDisposable
         Program.BuildScene(symbol);
         PaymentManager.instance.useGamecenter = useGamecenter;
         EngineLoop.Frame();
+    }
+
+    protected static T Find<T>() where T : UnityEngine.Object
+    {
+        return UnityEngine.Object.FindObjectOfType<T>();
     }
 
     protected static AldeniaSDK Sdk
