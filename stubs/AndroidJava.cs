@@ -86,6 +86,7 @@ namespace UnityEngine
         {
             if (arg is byte[]) return "byte[" + ((byte[])arg).Length + "]";
             if (arg is AndroidJavaObject) return ((AndroidJavaObject)arg).className;
+            if (arg is float) return ((float)arg).ToString(System.Globalization.CultureInfo.InvariantCulture) + "f";
             return arg is string ? "\"" + arg + "\"" : Convert.ToString(arg, System.Globalization.CultureInfo.InvariantCulture);
         }
     }

@@ -39,7 +39,7 @@ public class LogTests : Scene
             "setDeathItems(\"1_500,2_20,3_4,101_1,301_1,\")", "sendLogT(1, \"OnSendLogResult\")",
             "setConsumeHeroId(\"4_101_3_0_0_1\")", "setConsumeItemId(101)", "setConsumeCardNum(2)", "setConsumeDiamondNum(30)",
             "setConsumePath(10)", "sendLogT(2, \"OnSendLogResult\")",
-            "setChargeId(1)", "setChargeMoney(6)", "sendLogT(3, \"OnSendLogResult\")",
+            "setChargeId(1)", "setChargeMoney(6f)", "sendLogT(3, \"OnSendLogResult\")",
             "setPageFrom(\"shop\")", "sendLogT(8, \"OnSendLogResult\")" })
             Assert.Contains(LogApi + call, AndroidDevice.calls);
         Assert.Single(AndroidDevice.calls, c => c.StartsWith(LogApi + "setConsumeDiamondNum"));
