@@ -46,9 +46,12 @@ public static class FileUtil
     /// </summary>
     public static void writeConfigToFile<T>(string name, T value, bool encrypted = true)
     {
-        StringWriter writer = new StringWriter();
-        new XmlSerializer(typeof(T)).Serialize(writer, value);
-        string text = writer.ToString();
+        MemoryStream stream = new MemoryStream();
+        using (StreamWriter writer = new StreamWriter(stream, new UTF8Encoding(false)))
+        {
+            new XmlSerializer(typeof(T)).Serialize(writer, value);
+        }
+        string text = Encoding.UTF8.GetString(stream.ToArray());
         Directory.CreateDirectory(PathConfig.getDirPath(ConfigType.urlDir));
         File.WriteAllText(ConfigPath(name), encrypted ? EncryptStr(text, CONFIG_KEY) : text);
 
