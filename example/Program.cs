@@ -1,5 +1,6 @@
 // The host's part of the start: builds the scene that a Unity project would hold for these
-// scripts, on the stand-in's Android platform, and runs frames until the coroutines end.
+// scripts, on the stand-in's Android platform, beside the parameter server's stand-in, and runs
+// frames until the coroutines end.
 using UnityEngine;
 
 public static class Program
@@ -25,7 +26,10 @@ public static class Program
 
     static void Main(string[] args)
     {
-        BuildScene(args.Length > 0 ? args[0] : "");
-        EngineLoop.Run();
+        using (new ParamServer())
+        {
+            BuildScene(args.Length > 0 ? args[0] : "");
+            EngineLoop.Run();
+        }
     }
 }

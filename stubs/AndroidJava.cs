@@ -17,8 +17,8 @@ namespace UnityEngine
         public static readonly List<string> calls = new List<string>();
         static readonly Dictionary<string, Func<object[], object>> answers = new Dictionary<string, Func<object[], object>>();
         public static string packageName = "com.example.game";
-        /// <summary>The bytes of the certificate that signed the app.</summary>
-        public static byte[] signingCertificate = new byte[0];
+        /// <summary>The bytes of the certificate that signed the app: app.cer in the program's folder.</summary>
+        public static byte[] signingCertificate = AppCertificate();
 
         /// <summary>Sets the answer of "class.method" as a function of its arguments.</summary>
         public static void Answer(string classAndMethod, Func<object[], object> answer)
@@ -36,7 +36,12 @@ namespace UnityEngine
         {
             calls.Clear();
             answers.Clear();
-            signingCertificate = new byte[0];
+            signingCertificate = AppCertificate();
+        }
+
+        static byte[] AppCertificate()
+        {
+            return System.IO.File.ReadAllBytes(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "app.cer"));
         }
 
         internal static object Call(AndroidJavaObject target, string member, object[] args)
