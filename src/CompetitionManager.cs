@@ -72,12 +72,14 @@ public class CompetitionManager : MonoBehaviour {
         var rawObject = MiniJSON.Json.Deserialize(data) as System.Collections.Generic.Dictionary<string, object>;
         // Compared as text so that both a numeric 1 and the string "1" match.
         if (rawObject["status"] + "" == "1") {
-            // The same object is reused across replies, so any field this reply does not set keeps
-            // its earlier value.
+            // The same object is reused across replies: its ranks are cleared, and any other field
+            // this reply does not set keeps its earlier value.
             if (competitionData == null)
                 competitionData = new CompetitionData();
 
             competitionData.serverData = data;
+            competitionData.mRankInfo = null;
+            competitionData.otherRankInfos = null;
 
             rawObject = rawObject["data"] as System.Collections.Generic.Dictionary<string, object>;
 
@@ -158,14 +160,14 @@ public class CompetitionManager : MonoBehaviour {
         if (param == null) {
             param = new System.Collections.Generic.Dictionary<string, object>();
         }
-        // Adds to the caller's dictionary, and Add throws if any of these keys is already present.
-        param.Add("baseScore", baseScore);
-        param.Add("expAdd", expAdd);
-        param.Add("petAdd", petAdd);
-        param.Add("vipAdd", vipAdd);
-        param.Add("distance", runDistance);
-        param.Add("totalScore", finalScore);
-        param.Add("totalTime", Mathf.FloorToInt(DynamicData.RunTime));
+        // Sets these keys in the caller's dictionary, replacing any values it already holds.
+        param["baseScore"] = baseScore;
+        param["expAdd"] = expAdd;
+        param["petAdd"] = petAdd;
+        param["vipAdd"] = vipAdd;
+        param["distance"] = runDistance;
+        param["totalScore"] = finalScore;
+        param["totalTime"] = Mathf.FloorToInt(DynamicData.RunTime);
 
         var jsonStr = MiniJSON.Json.Serialize(param);
 

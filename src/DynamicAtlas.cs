@@ -135,6 +135,8 @@ public class DynamicAtlas:MonoBehaviour
 		}
 		finally
 		{
+			if (www != null)
+				www.Dispose ();
 			isDowning = false;
 		}
 	}

@@ -9,7 +9,7 @@ public static class LTButtonUtils
 {
     public static void Test()
     {
-        UILabel label = null;
+        UILabel label = new GameObject("label").AddComponent<UILabel>();
         LTButtonTxtConfig config = new LTButtonTxtConfig();
         config.normalTxt = "解锁";
         config.mCTCard = "购买";

@@ -28,7 +28,8 @@ public class LogPage : MonoBehaviour {
             return;
         }
 
-        LogPageManager.Instance.Add(pageId);
+        if (LogPageManager.Instance != null)
+            LogPageManager.Instance.Add(pageId);
     }
 
     /// <summary>
@@ -41,7 +42,8 @@ public class LogPage : MonoBehaviour {
            
             return;
         }
-        LogPageManager.Instance.Remove(pageId);
+        if (LogPageManager.Instance != null)
+            LogPageManager.Instance.Remove(pageId);
     }
 
 

@@ -7,6 +7,7 @@ using System.IO;
     {
 
      
+        AppDomain defaultDomain;
 
         /// <summary>
         /// Sets up a domain with shadow copying and creates a new one named "TestCreate", all in
@@ -16,12 +17,17 @@ using System.IO;
         {
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = "Base-TestCreate";
-            setup.ConfigurationFile = AppDomain.CurrentDomain.BaseDirectory; //单元测试项目的配置文件  
+            setup.ConfigurationFile = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile; //单元测试项目的配置文件  
             setup.PrivateBinPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "private");
             setup.CachePath = setup.ApplicationBase;
             setup.ShadowCopyFiles = "true";
             setup.ShadowCopyDirectories = setup.ApplicationBase;
             AppDomain.CurrentDomain.SetShadowCopyFiles();
-            AppDomain defaultDomain = AppDomain.CreateDomain("TestCreate");  //创建AppDomain
+            defaultDomain = AppDomain.CreateDomain("TestCreate", null, setup);  //创建AppDomain
+        }
+
+        public void OnDestroy()
+        {
+            AppDomain.Unload(defaultDomain);
         }
     }

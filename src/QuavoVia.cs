@@ -86,6 +86,10 @@ public class RankManager : MonoBehaviour
 			PlayerUtils.Save("highestScoreDay", Today);
 			PlayerUtils.Save("highestScore", MD5Code.Encode(score + ""));
             highestScore = score;
+			if (score>MaxScore)
+			{
+				MaxScore = score;
+			}
             return true;
         }
         else
@@ -134,6 +138,10 @@ public class RankManager : MonoBehaviour
 			Debug.Log("New Record: " + dis);
 			PlayerUtils.Save("highestDistance", MD5Code.Encode(dis+""));
             highestDistance = dis;
+			if (dis>MaxDistance)
+			{
+				MaxDistance = dis;
+			}
             return true;
         }
         else
@@ -318,7 +326,11 @@ public class RankManager : MonoBehaviour
 		Debug.Log("RankManager ---------->");
 		Debug.Log("onGotRankInfo----------------->");
 		Debug.Log("data:" + data);
-		if (data.Length==0) return;
+		if (data.Length==0)
+		{
+			getGameRankCallback();
+			return;
+		}
 		Dictionary<string, object> jsonData = (Dictionary<string, object>)MiniJSON.Json.Deserialize(data);
 		// Only status "1" fills any fields; the callback still runs for any other status.
 		if (jsonData["status"].ToString() == "1")

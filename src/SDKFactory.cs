@@ -416,7 +416,7 @@ public class QQSDKInstance : SDKInstance
     public override void Login()
     {
         AndroidJavaClass mJavaClassTencentApi;
-        // This uses a separate Java class from mJavaClass and is created on every call.
+        // This uses a separate Java class from mJavaClass and is created and disposed on every call.
         mJavaClassTencentApi = new AndroidJavaClass("com.dorteza.xiongdakuaipao.api.TencentApi");
         if (mJavaClassTencentApi != null)
         {
@@ -427,6 +427,7 @@ public class QQSDKInstance : SDKInstance
                     mJavaClassTencentApi.CallStatic("getAward", instance);
                 }
             }
+            mJavaClassTencentApi.Dispose();
         }
     }
 

@@ -20,6 +20,7 @@ public class RankTests : Scene
         var shown = new List<string>();
 
         rank.HandlePlayerScoreOnDie(shown.Add);
+        Assert.Equal(new[] { 1500f, 800f }, new[] { rank.MaxScore, rank.MaxDistance });
         rank.HandlePlayerScoreOnGameOver(1500);
 
         Assert.Equal(new[] { "[000000]网络连接中...[-]", "[000000]你已经超过了全国[ff0000]88[-]的玩家。\n距离第一名还差120积分。" }, shown);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -122,7 +123,11 @@ public class RemainingTests : Scene
     [Fact]
     public void NewScriptsCreatesItsDomainAndMailCountReachesItsListener()
     {
-        new GameObject("domains").AddComponent<NewScripts>();
+        NewScripts scripts = new GameObject("domains").AddComponent<NewScripts>();
+        var domain = (AppDomain)typeof(NewScripts).GetField("defaultDomain", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(scripts);
+        Assert.Equal("TestCreate", domain.FriendlyName);
+        Assert.EndsWith("Base-TestCreate", domain.SetupInformation.ApplicationBase);
+        Assert.Equal(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile, domain.SetupInformation.ConfigurationFile);
 
         int count = -1;
         GameEventDispatcher.addListener(OnMailCountChangeEvent.EVT_TAG, (sender, evt) => count = ((OnMailCountChangeEvent)evt).curCount);
