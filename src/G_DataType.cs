@@ -1,5 +1,5 @@
 /// <summary>
-/// Keys of the values in GameDataManager. Values are explicit, since some callers use the numbers.
+/// Keys of the values in GameDataManager. The numbers are the game's own: UserId is 17 and UserChannel 28.
 /// </summary>
 public enum G_DataType
 {

@@ -19,7 +19,7 @@ public class UILogCollect : MonoBehaviour
     bool needCollect = false;
     private void Start()
     {
-        channel = GameDataManager.getValstr((G_DataType)28, false);
+        channel = GameDataManager.getValstr(G_DataType.G_CHANNEL_ID, false);
         needCollect = Application.isEditor || channel == "9999999";
         Application.RegisterLogCallback((condition, stackTrace, type) =>        //收集Log
         {
@@ -88,7 +88,7 @@ public class UILogCollect : MonoBehaviour
         }
         // Each user gets a subfolder. On other platforms dir starts empty, so the path is
         // relative.
-        dir = dir + GameDataManager.getVali((G_DataType)17, false) + "/";
+        dir = dir + GameDataManager.getVali(G_DataType.UserId, false) + "/";
         if (!Directory.Exists(dir))
         {
             Directory.CreateDirectory(dir);
