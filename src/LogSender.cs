@@ -590,13 +590,13 @@ public class LogSender : MonoBehaviour
 
             int _shield = -1;
 
-            int _petId = GameDataManager.getCurrentRoleId();
-            int _revifyCount = -1;
+            int _roleId = GameDataManager.getCurrentRoleId();
+            int _petId = -1;
             _shield = GameDataManager.getVali(G_DataType.RevifyGuidePropType);
-            _revifyCount = GameDataManager.getCurrentPetId();
+            _petId = GameDataManager.getCurrentPetId();
 
 
-            int heroLv = ItemManager.instance.GetItem(_petId).Level;
+            int heroLv = ItemManager.instance.GetItem(_roleId).Level;
 
             int petLv = -1;
 
@@ -605,9 +605,9 @@ public class LogSender : MonoBehaviour
             int shieldLv = -1;
             int snowBoardLv = -1;
 
-            if (_revifyCount > 0)
+            if (_petId > 0)
             {
-                petLv = ItemManager.instance.GetItem(_revifyCount).Level;
+                petLv = ItemManager.instance.GetItem(_petId).Level;
             }
 
             if (_rider > 0)
@@ -631,7 +631,7 @@ public class LogSender : MonoBehaviour
                 riderLv = snowBoardLv;
             }
 
-            return _petId + "_" + heroLv + "_" + _revifyCount + "_" + petLv + "_" + _shield + "_" + shieldLv + "_" + _rider + "_" + riderLv + "_" +
+            return _roleId + "_" + heroLv + "_" + _petId + "_" + petLv + "_" + _shield + "_" + shieldLv + "_" + _rider + "_" + riderLv + "_" +
                 GameDataManager.getVali(G_DataType.GameType);
         }
         else
